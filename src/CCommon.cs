@@ -99,8 +99,8 @@ internal class CCommon : IDisposable
     public static UniData trAlt = new UniData(DataName.TR_ALT, DataUpdate.BOTH);
 
     /// <summary>
-    /// Preallocated for up to 100000 airports, all null; only indices below iMaxAirportList should
-    /// be read.
+    /// Preallocated for up to 100000 airports, all null; only indices up to iMaxAirportList, the
+    /// last airport read, should be read.
     /// </summary>
     public static Airport[] airportList = new Airport[100000];
     public static int iMaxAirportList;
@@ -169,6 +169,47 @@ internal class CCommon : IDisposable
  #endregion
 
  #region General functions
+    /// <summary>
+    /// Gives each call its structure and data list in ProcMsg's format: segments split by '!',
+    /// the last one "break"; "$N" stands for dataList[N], and a segment whose value is empty is
+    /// left out.
+    /// </summary>
+    public static void SetMessages() {
+      startup.setStructure("$0 traffic!, $1!, $2 nm! $3! $0!, starting up! at $4! apron $5!, $6! to $7!, $8!break");
+      startup.setDataList(new UniData[] { sector, acType, sectorDistance, sectorHdg, orgAirport, apron, flightType, destAirport, newLevelFormated });
+      taxiForDeparture.setStructure("$0 traffic!, $1! taxiing! to runway $2!break");
+      taxiForDeparture.setDataList(new UniData[] { sector, acType, rwy });
+      holdingAtRwy.setStructure("$0 traffic!, $1! holding short! of runway $2!break");
+      holdingAtRwy.setDataList(new UniData[] { sector, acType, rwy });
+      backtracking.setStructure("$0 traffic!, $1! backtracking! runway $2!break");
+      backtracking.setDataList(new UniData[] { sector, acType, rwy });
+      takeoff.setStructure("$0 traffic!, $1! taking off! runway $2!, $3 departure!break");
+      takeoff.setDataList(new UniData[] { sector, acType, rwy, dep });
+      airborne.setStructure("$0 traffic!, $1!, $2 nm! $3! $0!, departing! via $4!, $5!, climbing to $6!break");
+      airborne.setDataList(new UniData[] { sector, acType, sectorDistance, sectorHdg, dep, altitude, newLevelFormated });
+      climb.setStructure("$0 traffic!, $1!, $2 nm! $3! $0!, $4!, climbing to $5!break");
+      climb.setDataList(new UniData[] { sector, acType, sectorDistance, sectorHdg, altitude, newLevelFormated });
+      cruise.setStructure("$0 traffic!, $1!, $2 nm! $3! $0!, cruising! at $4! to $5!break");
+      cruise.setDataList(new UniData[] { sector, acType, sectorDistance, sectorHdg, altitude, destAirport });
+      descend.setStructure("$0 traffic!, $1!, $2 nm! $3! $0!, $4!, descending to $5!break");
+      descend.setDataList(new UniData[] { sector, acType, sectorDistance, sectorHdg, altitude, newLevelFormated });
+      approach.setStructure("$0 traffic!, $1!, $2 nm! $3! $0!, $4!, approaching! via $5!break");
+      approach.setDataList(new UniData[] { sector, acType, sectorDistance, sectorHdg, altitude, app });
+      downwind.setStructure("$0 traffic!, $1! downwind! runway $2!break");
+      downwind.setDataList(new UniData[] { sector, acType, rwy });
+      @base.setStructure("$0 traffic!, $1! base! runway $2!break");
+      @base.setDataList(new UniData[] { sector, acType, rwy });
+      final.setStructure("$0 traffic!, $1! final! runway $2!break");
+      final.setDataList(new UniData[] { sector, acType, rwy });
+      rwyVacated.setStructure("$0 traffic!, $1! vacated! runway $2!break");
+      rwyVacated.setDataList(new UniData[] { sector, acType, rwy });
+      taxiToApron.setStructure("$0 traffic!, $1! taxiing! to apron $2!break");
+      taxiToApron.setDataList(new UniData[] { sector, acType, apron });
+      onBlocks.setStructure("$0 traffic!, $1! on blocks! at apron $2!break");
+      onBlocks.setDataList(new UniData[] { sector, acType, apron });
+      thankYou.setStructure("thank you!break");
+      dismiss.setStructure("disregard!break");
+    }
 
     #region IDisposable Support
     private void ReleaseResources() {

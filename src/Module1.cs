@@ -1,4 +1,7 @@
 using System;
+using System.Configuration;
+using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -17,6 +20,52 @@ internal sealed class Module1
 	public unsafe static extern void SelectHWND(HWND__** hWnd);
 
 	[STAThread]
+	internal static void Main()
+	{
+		Start();
+		if (!OpenSimulatorConnection())
+		{
+			MessageBox.Show("Error : no FSUIPC connection, the simulator is not running", "EasyUnicom", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			return;
+		}
+		// The compact window opens first. More, "Less ..." and Send close a window with
+		// END_PROCESS cleared, and the other one opens; a window closed any other way ends the
+		// program.
+		do
+		{
+			Application.Run(new EasyUnicom.MainWindow());
+			if (!CCommon.END_PROCESS)
+			{
+				Application.Run(new EasyUnicom.Form1());
+			}
+		}
+		while (!CCommon.END_PROCESS);
+	}
+
+	/// <summary>
+	/// What the first call needs before a window opens: the settings, the airport file beside the
+	/// exe, each call's structure and IVAP's window, whose handles stay zero while IVAP isn't
+	/// running.
+	/// </summary>
+	internal unsafe static void Start()
+	{
+		CCommon.ivapPath = ConfigurationManager.AppSettings["ivapPath"];
+		CCommon.transitionAltitude = Convert.ToInt16(ConfigurationManager.AppSettings["transitionAltitude"]);
+		CCommon.trAlt.value = Convert.ToString(CCommon.transitionAltitude);
+		ReadAirportFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "airports.csv"));
+		CCommon.SetMessages();
+		Process[] ivapProcesses = Process.GetProcessesByName("ivap");
+		if (ivapProcesses.Length > 0)
+		{
+			IntPtr hWnd;
+			IntPtr editHwnd;
+			FindWindowFromProcess(ivapProcesses[0].Id, &hWnd, &editHwnd);
+			CCommon.ivapProcessId = (short)ivapProcesses[0].Id;
+			CCommon.IvapHWnd = hWnd;
+			CCommon.editHWnd = editHwnd;
+		}
+	}
+
 	internal static bool OpenSimulatorConnection()
 	{
 		try
@@ -154,9 +203,9 @@ internal sealed class Module1
 			CCommon.apron.value = "";
 		}
 
-		// The level is shown as FL only above the transition altitude and while the baro value
-		// lies within 16208..16214. Convert.ToInt16 throws if trAlt is not a short integer.
-		if (CCommon.aircraftAltitude.Value > Convert.ToInt16(CCommon.trAlt.value) && CCommon.baroSetting.Value > 16207 && CCommon.baroSetting.Value < 16215)
+		// The level is shown as FL only above the transition altitude (the last good value of the
+		// TA box) and while the baro value lies within 16208..16214.
+		if (CCommon.aircraftAltitude.Value > CCommon.transitionAltitude && CCommon.baroSetting.Value > 16207 && CCommon.baroSetting.Value < 16215)
 		{
 			CCommon.altitude.value = "FL" + Convert.ToString(Math.Round(flightLevel));
 		}
@@ -428,6 +477,28 @@ internal sealed class Module1
 			return false;
 		}
 		return true;
+	}
+
+	/// <summary>
+	/// Reads the airport file, one airport a line: name (the ICAO code), IATA code (empty for
+	/// small fields), city, latitude and longitude in decimal degrees, altitude in feet.
+	/// </summary>
+	internal static void ReadAirportFile(string path)
+	{
+		string[] lines = File.ReadAllLines(path);
+		for (int i = 0; i < lines.Length; i++)
+		{
+			string[] fields = lines[i].Split(new char[] { ',' });
+			Airport airport = new Airport();
+			airport.name = fields[0];
+			airport.iata = fields[1];
+			airport.city = fields[2];
+			airport.latitude = double.Parse(fields[3], CultureInfo.InvariantCulture);
+			airport.longitude = double.Parse(fields[4], CultureInfo.InvariantCulture);
+			airport.altitude = short.Parse(fields[5], CultureInfo.InvariantCulture);
+			CCommon.airportList[i] = airport;
+		}
+		CCommon.iMaxAirportList = lines.Length - 1;
 	}
 
 	/// <summary>

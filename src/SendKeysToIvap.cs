@@ -1,6 +1,7 @@
 using System;
 
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 
 
 internal class SendKeysToIvap : IDisposable
@@ -19,6 +20,21 @@ internal class SendKeysToIvap : IDisposable
     /// </summary>
     static IntPtr IvapHandle; //window handle
     static IntPtr editHandle;
+
+    private const int SW_RESTORE = 9; //restores a minimised window
+
+    /// <summary>
+    /// Brings IVAP's window forward, types the text and Enter into it, and gives the front back to
+    /// the window that had it.
+    /// </summary>
+    public void SendMsg(string msg) {
+      IntPtr front = GetForegroundWindow();
+      IvapHandle = CCommon.IvapHWnd;
+      ShowWindow(IvapHandle, SW_RESTORE);
+      SetForegroundWindow(IvapHandle);
+      SendKeys.SendWait(msg + "{ENTER}");
+      SetForegroundWindow(front);
+    }
 
     #region IDisposable Support
     private void ReleaseResources() {

@@ -44,7 +44,7 @@ internal class UniMessage : IDisposable
     }
 
     public void setDataList(UniData[] newDataList) {
-      
+      newDataList.CopyTo(dataList, 0);
     }
 
 }

@@ -26,6 +26,8 @@ namespace EasyUnicom
 			//
 			InitializeComponent();
 			
+			ivap = new SendKeysToIvap();
+			
 			// ProcMsg must run before msgTxt and winTitle are read, since the box and title are
 			// filled from them.
 			Module1.ProcMsg();
@@ -302,7 +304,7 @@ namespace EasyUnicom
 		void buttonSend_Click(object sender, EventArgs e)
 		{
 			CCommon.AUTO_REFRESH = false; /* turn off refresh of text message */
-			if (CCommon.newMsg != CCommon.thankYou) {
+			if (CCommon.newMsg != CCommon.thankYou && CCommon.newMsg != CCommon.dismiss) {
 				/* save message to be able to instruct pilot of new status */
 				CCommon.lastMsg = CCommon.newMsg;
 			}
