@@ -209,6 +209,9 @@ internal class CCommon : IDisposable
       onBlocks.setDataList(new UniData[] { sector, acType, apron });
       thankYou.setStructure("thank you!break");
       dismiss.setStructure("disregard!break");
+      // No phase yet: a refresh that comes before the first call is chosen composes nothing.
+      none.setStructure("break");
+      newMsg.setStructure("break");
     }
 
     #region IDisposable Support
