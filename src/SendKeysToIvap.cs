@@ -25,14 +25,15 @@ internal class SendKeysToIvap : IDisposable
 
     /// <summary>
     /// Brings IVAP's window forward, types the text and Enter into it, and gives the front back to
-    /// the window that had it.
+    /// the window that had it. With no IVAP window in front nothing is typed, since the keys would
+    /// go to this program's own window and Enter would press Send again.
     /// </summary>
     public void SendMsg(string msg) {
       IntPtr front = GetForegroundWindow();
       IvapHandle = CCommon.IvapHWnd;
       ShowWindow(IvapHandle, SW_RESTORE);
-      SetForegroundWindow(IvapHandle);
-      SendKeys.SendWait(msg + "{ENTER}");
+      if (SetForegroundWindow(IvapHandle))
+        SendKeys.SendWait(msg + "{ENTER}");
       SetForegroundWindow(front);
     }
 
