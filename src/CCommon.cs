@@ -210,7 +210,6 @@ internal class CCommon : IDisposable
       thankYou.setStructure("thank you!break");
       dismiss.setStructure("disregard!break");
       // No phase yet: a refresh that comes before the first call is chosen composes nothing.
-      none.setStructure("break");
       newMsg.setStructure("break");
     }
 
