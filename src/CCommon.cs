@@ -54,7 +54,7 @@ internal class CCommon : IDisposable
     /// Simulator offset read through FSUIPC; the generic type must match the width of the value at
     /// that address or neighbouring bytes are read.
     /// </summary>
-    public static FSUIPC.Offset<Int16> onGround = new FSUIPC.Offset<Int16>(0x036E);
+    public static FSUIPC.Offset<Int16> onGround = new FSUIPC.Offset<Int16>(0x0366);
     public static FSUIPC.Offset<Int32> aircraftAltitude = new FSUIPC.Offset<Int32>(0x3324);
     /// <summary>
     /// Latitude and longitude come back as raw 64-bit integers and must be scaled to degrees before

@@ -1,6 +1,6 @@
 // Stand-in for the FSUIPC client library, with just the members the program calls. Behind it the
 // flight simulator (a host program) is a plain text file of offset=value lines: the offset in hex
-// as the program writes it (0x036E), the raw integer the simulator holds there. The environment
+// as the program writes it (0x0366), the raw integer the simulator holds there. The environment
 // variable FSUIPC_SIMULATOR names the file.
 using System;
 using System.Collections.Generic;
