@@ -400,6 +400,7 @@ internal sealed class Module1
 			{
 				CCommon.msgTxt = CCommon.msgTxt + parts[i];
 			}
+			bool valueMissing = false;
 			while (position != -1)
 			{
 				short dataIndex = Convert.ToInt16(parts[i].Substring(position + 1, 1));
@@ -411,14 +412,22 @@ internal sealed class Module1
 					data = CCommon.destAirport;
 				}
 				// The two-character placeholder is removed first. An empty value leaves the gap
-				// closed and adds nothing to msgTxt.
+				// closed and the whole segment out of msgTxt; a segment whose values are all filled
+				// is added once, after its last placeholder.
 				parts[i] = parts[i].Remove(position, 2);
 				if (data.value != "")
 				{
 					parts[i] = parts[i].Insert(position, data.value);
-					CCommon.msgTxt = CCommon.msgTxt + parts[i];
+				}
+				else
+				{
+					valueMissing = true;
 				}
 				position = (short)parts[i].IndexOfAny(placeholders);
+				if (position == -1 && !valueMissing)
+				{
+					CCommon.msgTxt = CCommon.msgTxt + parts[i];
+				}
 			}
 		}
 		CCommon.AUTO_REFRESH = true;
