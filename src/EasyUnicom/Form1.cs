@@ -18,6 +18,7 @@ namespace EasyUnicom
 		private System.Windows.Forms.RadioButton radioButtonDismiss;
 		private RadioButton radioButtonBacktracking;
 		private SendKeysToIvap ivap;	// Class to simulate keys to IVAP (Infinite VAtsim Pilot Client) 
+		private bool initializingWindow = false;	// set while InitializeWindow fills the text boxes, which is no edit by the pilot
 
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.RadioButton radioButtonHoldingAtRwy;
@@ -1056,7 +1057,10 @@ namespace EasyUnicom
 		/// </summary>
 		private void textBoxDestAirport_TextChanged(object sender, System.EventArgs e)
 		{
-			CCommon.destAirport.update = DataUpdate.MANUAL;
+			if(!initializingWindow)
+			{
+				CCommon.destAirport.update = DataUpdate.MANUAL;
+			}
 
 			CCommon.destAirport.value = textBoxDestAirport.Text.ToUpper();
 
@@ -1074,7 +1078,10 @@ namespace EasyUnicom
 
 		private void textBoxApron_TextChanged(object sender, System.EventArgs e)
 		{
-			CCommon.apron.update = DataUpdate.MANUAL;
+			if(!initializingWindow)
+			{
+				CCommon.apron.update = DataUpdate.MANUAL;
+			}
 			CCommon.apron.value = textBoxApron.Text;
 
 		}
@@ -1135,6 +1142,7 @@ namespace EasyUnicom
 			radioButtonThankYou.Checked = CCommon.radioButtonThankYou;
 			
 			// set text boxes
+			initializingWindow = true;
 			textBoxDestAirport.Text = CCommon.destAirport.value;
 			textBoxRwy.Text = CCommon.rwy.value;
 			textBoxApron.Text = CCommon.apron.value;
@@ -1149,6 +1157,7 @@ namespace EasyUnicom
 			this.Text = CCommon.winTitle;
 
 			textBoxTrAlt.Text = CCommon.trAlt.value;
+			initializingWindow = false;
 		}
 
 		/// <summary>
@@ -1179,7 +1188,10 @@ namespace EasyUnicom
 		private void textBoxNewLevel_TextChanged(object sender, System.EventArgs e)
 		{
 			CCommon.newLevel.value = textBoxNewLevel.Text;
-			CCommon.newLevel.update = DataUpdate.MANUAL;
+			if(!initializingWindow)
+			{
+				CCommon.newLevel.update = DataUpdate.MANUAL;
+			}
 		}
 
 		/// <summary>
@@ -1241,7 +1253,10 @@ namespace EasyUnicom
 		private void textBoxTrAlt_TextChanged(object sender, System.EventArgs e)
 		{
 			CCommon.trAlt.value = textBoxTrAlt.Text;
-			CCommon.trAlt.update = DataUpdate.MANUAL;
+			if(!initializingWindow)
+			{
+				CCommon.trAlt.update = DataUpdate.MANUAL;
+			}
 
 
 			// Convert.ToInt16 throws on text that is not a number, on an empty box and on values

@@ -322,6 +322,8 @@ public class EasyUnicomTests
 	[Fact]
 	public void TheFlightPlanFillsItsKeysButKeepsADestinationTypedByHand()
 	{
+		// The full window fills its boxes from the plan, which is no edit by hand.
+		Open(new Form1()).Dispose();
 		File.WriteAllLines(flightPlanFile, new[] { "[FLIGHTPLAN]", "RULES=I", "ACTYPE=B738", "DEPICAO=EDDF", "LEVEL=350", "DESTICAO=EDDM" });
 		Assert.True(Module1.ReadFlightPlanFile(new CCommon()));
 		Assert.Equal("IFR", CCommon.flightType.value);
@@ -334,6 +336,18 @@ public class EasyUnicomTests
 		CCommon.destAirport.value = "EDDN";
 		Module1.ReadFlightPlanFile(new CCommon());
 		Assert.Equal("EDDN", CCommon.destAirport.value);
+	}
+
+	[Fact]
+	public void ASegmentGoesInOnceWithAllItsValuesOrNotAtAll()
+	{
+		UniMessage message = new UniMessage(MessageType.THANK_YOU);
+		message.setStructure("$0 and $1!, $2 and $0!break");
+		message.setDataList(new UniData[] { CCommon.sector, CCommon.acType, CCommon.rwy });
+		CCommon.newMsg = message;
+		CCommon.forceMsg = true;
+		Module1.ProcMsg();
+		Assert.Equal("EDDF and C172", CCommon.msgTxt);
 	}
 
 	[Fact]
