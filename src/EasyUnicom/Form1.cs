@@ -43,8 +43,8 @@ namespace EasyUnicom
 		
 		// The buttons "Send", "Less ..." and "Next"
 		private System.Windows.Forms.Button buttonSend; 
-		private System.Windows.Forms.Button buttonResetMsg;
-		private System.Windows.Forms.Button buttonCancel;
+		private System.Windows.Forms.Button buttonNext;
+		private System.Windows.Forms.Button buttonLess;
 		 
 		/// "RWY" text box
 		private System.Windows.Forms.TextBox textBoxRwy;
@@ -145,8 +145,8 @@ namespace EasyUnicom
 			this.label6 = new System.Windows.Forms.Label();
 			this.textBoxDep = new System.Windows.Forms.TextBox();
 			this.label7 = new System.Windows.Forms.Label();
-			this.buttonCancel = new System.Windows.Forms.Button();
-			this.buttonResetMsg = new System.Windows.Forms.Button();
+			this.buttonLess = new System.Windows.Forms.Button();
+			this.buttonNext = new System.Windows.Forms.Button();
 			this.textBoxNewLevel = new System.Windows.Forms.TextBox();
 			this.label11 = new System.Windows.Forms.Label();
 			this.buttonMsgToDest = new System.Windows.Forms.Button();
@@ -473,27 +473,27 @@ namespace EasyUnicom
 			this.label7.Text = "DEP / SID";
 			this.label7.UseWaitCursor = true;
 			// 
-			// buttonCancel
+			// buttonLess
 			// 
-			this.buttonCancel.Location = new System.Drawing.Point(753, 18);
-			this.buttonCancel.Name = "buttonCancel";
-			this.buttonCancel.Size = new System.Drawing.Size(79, 41);
-			this.buttonCancel.TabIndex = 18;
-			this.buttonCancel.TabStop = false;
-			this.buttonCancel.Text = "Less ...";
-			this.buttonCancel.UseVisualStyleBackColor = true;
-			this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
+			this.buttonLess.Location = new System.Drawing.Point(753, 18);
+			this.buttonLess.Name = "buttonLess";
+			this.buttonLess.Size = new System.Drawing.Size(79, 41);
+			this.buttonLess.TabIndex = 18;
+			this.buttonLess.TabStop = false;
+			this.buttonLess.Text = "Less ...";
+			this.buttonLess.UseVisualStyleBackColor = true;
+			this.buttonLess.Click += new System.EventHandler(this.buttonLess_Click);
 			// 
-			// buttonResetMsg
+			// buttonNext
 			// 
-			this.buttonResetMsg.Location = new System.Drawing.Point(850, 18);
-			this.buttonResetMsg.Name = "buttonResetMsg";
-			this.buttonResetMsg.Size = new System.Drawing.Size(79, 41);
-			this.buttonResetMsg.TabIndex = 3;
-			this.buttonResetMsg.TabStop = false;
-			this.buttonResetMsg.Text = "Next";
-			this.buttonResetMsg.UseVisualStyleBackColor = true;
-			this.buttonResetMsg.Click += new System.EventHandler(this.buttonResetMsg_Click);
+			this.buttonNext.Location = new System.Drawing.Point(850, 18);
+			this.buttonNext.Name = "buttonNext";
+			this.buttonNext.Size = new System.Drawing.Size(79, 41);
+			this.buttonNext.TabIndex = 3;
+			this.buttonNext.TabStop = false;
+			this.buttonNext.Text = "Next";
+			this.buttonNext.UseVisualStyleBackColor = true;
+			this.buttonNext.Click += new System.EventHandler(this.buttonNext_Click);
 			// 
 			// textBoxNewLevel
 			// 
@@ -589,7 +589,7 @@ namespace EasyUnicom
 			this.Controls.Add(this.buttonMsgToDest);
 			this.Controls.Add(this.textBoxNewLevel);
 			this.Controls.Add(this.label11);
-			this.Controls.Add(this.buttonCancel);
+			this.Controls.Add(this.buttonLess);
 			this.Controls.Add(this.textBoxApp);
 			this.Controls.Add(this.label6);
 			this.Controls.Add(this.textBoxDep);
@@ -598,7 +598,7 @@ namespace EasyUnicom
 			this.Controls.Add(this.label4);
 			this.Controls.Add(this.textBoxRwy);
 			this.Controls.Add(this.label3);
-			this.Controls.Add(this.buttonResetMsg);
+			this.Controls.Add(this.buttonNext);
 			this.Controls.Add(this.buttonSend);
 			this.Controls.Add(this.boxMessage);
 			this.Controls.Add(this.groupBox1);
@@ -623,7 +623,7 @@ namespace EasyUnicom
 		/// never reached by this button. The checked flags are flipped here and applied by
 		/// InitializeWindow at the end.
 		/// </summary>
-		private void buttonResetMsg_Click(object sender, System.EventArgs e)
+		private void buttonNext_Click(object sender, System.EventArgs e)
 		{
 			switch(CCommon.lastMsg.messageType)
 			{
@@ -800,7 +800,7 @@ namespace EasyUnicom
 
 		}
 
-		private void buttonCancel_Click(object sender, System.EventArgs e)
+		private void buttonLess_Click(object sender, System.EventArgs e)
 		{
 			// The position is saved so that the next window opens where this one was.
 			CCommon.Form1Pos = this.Location;

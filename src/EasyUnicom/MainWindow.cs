@@ -12,7 +12,7 @@ namespace EasyUnicom
 	{
 		private SendKeysToIvap ivap;
 		private System.Windows.Forms.RichTextBox boxMessage;
-		private System.Windows.Forms.Button buttonLess;
+		private System.Windows.Forms.Button buttonMore;
 		private System.Windows.Forms.Button buttonNext;
 		private System.Windows.Forms.Button buttonSend;
 		private System.Windows.Forms.Timer timerRefresh;
@@ -35,7 +35,7 @@ namespace EasyUnicom
 			this.Location = CCommon.Form1Pos;
 			boxMessage.Text = CCommon.msgTxt;
 			this.Text = CCommon.winTitle;
-			// Stays true unless the window closes through buttonLess, which clears it just before
+			// Stays true unless the window closes through buttonMore, which clears it just before
 			// Close.
 			CCommon.END_PROCESS = true;
 		}
@@ -52,7 +52,7 @@ namespace EasyUnicom
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
 			this.boxMessage = new System.Windows.Forms.RichTextBox();
-			this.buttonLess = new System.Windows.Forms.Button();
+			this.buttonMore = new System.Windows.Forms.Button();
 			this.buttonNext = new System.Windows.Forms.Button();
 			this.buttonSend = new System.Windows.Forms.Button();
 			this.timerRefresh = new System.Windows.Forms.Timer(this.components);
@@ -72,15 +72,15 @@ namespace EasyUnicom
 			this.boxMessage.Text = "";
 			this.boxMessage.TextChanged += new System.EventHandler(this.boxMessage_TextChanged);
 			// 
-			// buttonLess
+			// buttonMore
 			// 
-			this.buttonLess.Location = new System.Drawing.Point(753, 18);
-			this.buttonLess.Name = "buttonLess";
-			this.buttonLess.Size = new System.Drawing.Size(79, 41);
-			this.buttonLess.TabIndex = 1;
-			this.buttonLess.Text = "More";
-			this.buttonLess.UseVisualStyleBackColor = true;
-			this.buttonLess.Click += new System.EventHandler(this.buttonLess_Click);
+			this.buttonMore.Location = new System.Drawing.Point(753, 18);
+			this.buttonMore.Name = "buttonMore";
+			this.buttonMore.Size = new System.Drawing.Size(79, 41);
+			this.buttonMore.TabIndex = 1;
+			this.buttonMore.Text = "More";
+			this.buttonMore.UseVisualStyleBackColor = true;
+			this.buttonMore.Click += new System.EventHandler(this.buttonMore_Click);
 			// 
 			// buttonNext
 			// 
@@ -116,7 +116,7 @@ namespace EasyUnicom
 			this.ClientSize = new System.Drawing.Size(1035, 97);
 			this.Controls.Add(this.buttonSend);
 			this.Controls.Add(this.buttonNext);
-			this.Controls.Add(this.buttonLess);
+			this.Controls.Add(this.buttonMore);
 			this.Controls.Add(this.boxMessage);
 			this.MaximizeBox = false;
 			this.Name = "MainWindow";
@@ -147,7 +147,7 @@ namespace EasyUnicom
 			}
 		}
 		
-		void buttonLess_Click(object sender, EventArgs e)
+		void buttonMore_Click(object sender, EventArgs e)
 		{
 			// Saved so the next window can reopen at the same place.
 			CCommon.Form1Pos = this.Location;

@@ -119,7 +119,7 @@ public class EasyUnicomTests
 		}
 		using (Form1 window = Open(new Form1()))
 		{
-			Click(window, "buttonResetMsg");
+			Click(window, "buttonNext");
 			Assert.Equal("EDDF traffic, C172 taking off", Call(window));
 			Assert.True(Find<RadioButton>(window, "radioButtonTakeoff").Checked);
 		}
@@ -129,12 +129,12 @@ public class EasyUnicomTests
 	public void MoreAndLessSwitchWindowsAndAnyOtherCloseEndsTheProgram()
 	{
 		MainWindow compact = Open(new MainWindow());
-		Click(compact, "buttonLess");
+		Click(compact, "buttonMore");
 		Assert.True(compact.IsDisposed);
 		Assert.False(CCommon.END_PROCESS);
 
 		Form1 full = Open(new Form1());
-		Click(full, "buttonCancel");
+		Click(full, "buttonLess");
 		Assert.True(full.IsDisposed);
 		Assert.False(CCommon.END_PROCESS);
 
@@ -242,17 +242,17 @@ public class EasyUnicomTests
 		MainWindow compact = Open(new MainWindow());
 		Click(compact, "buttonSend");
 		Assert.Equal("EDDF traffic, C172 taxiing", Call(compact));
-		Click(compact, "buttonLess");
+		Click(compact, "buttonMore");
 
 		// Disregard sent is no phase: the sequence goes on from the taxi call sent before it.
 		Form1 full = Open(new Form1());
 		Find<RadioButton>(full, "radioButtonDismiss").Checked = true;
-		Click(full, "buttonCancel");
+		Click(full, "buttonLess");
 		compact = Open(new MainWindow());
 		Assert.Equal("disregard", Call(compact));
 		Click(compact, "buttonSend");
 		Assert.Equal("EDDF traffic, C172 taking off", Call(compact));
-		Click(compact, "buttonLess");
+		Click(compact, "buttonMore");
 
 		full = Open(new Form1());
 		Click(full, "buttonSend");
