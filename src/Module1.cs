@@ -129,8 +129,8 @@ internal sealed class Module1
 		string nearestName = "";
 		string areaName = "";
 		double areaDistance = 9999999d;
-		short nearestIndex = 0;
-		short areaIndex = -1;
+		int nearestIndex = 0;
+		int areaIndex = -1;
 		// The upper bound is inclusive, so iMaxAirportList must be the last valid index and not
 		// the count.
 		for (int i = 0; i <= CCommon.iMaxAirportList; i++)
@@ -140,7 +140,7 @@ internal sealed class Module1
 			{
 				nearestDistance = distance;
 				nearestName = CCommon.airportList[i].name;
-				nearestIndex = (short)i;
+				nearestIndex = i;
 			}
 			// Normally the area is the closest airport with a non-empty IATA code. With msgToDest
 			// it is the airport whose name matches the destination, and if none matches, areaIndex
@@ -151,14 +151,14 @@ internal sealed class Module1
 				{
 					areaDistance = distance;
 					areaName = CCommon.airportList[i].name;
-					areaIndex = (short)i;
+					areaIndex = i;
 				}
 			}
 			else if (CCommon.airportList[i].name == CCommon.destAirport.value)
 			{
 				areaDistance = distance;
 				areaName = CCommon.airportList[i].name;
-				areaIndex = (short)i;
+				areaIndex = i;
 			}
 		}
 
@@ -381,8 +381,8 @@ internal sealed class Module1
 
 		CCommon.winTitle = "EasyUnicom     " + caption + "             (c) Patrick Velmeto 2010    <> "
 			+ Convert.ToString(CCommon.ivapProcessId) + "     "
-			+ Convert.ToString((object)CCommon.IvapHWnd) + " "
-			+ Convert.ToString((object)CCommon.editHWnd);
+			+ Convert.ToString(CCommon.IvapHWnd) + " "
+			+ Convert.ToString(CCommon.editHWnd);
 
 		// Segments are separated by '!'. The loop reads at most 20 of them and stops early at a
 		// "break" segment, so the structure needs a "break" or at least 20 segments.
@@ -395,7 +395,7 @@ internal sealed class Module1
 			}
 			// A placeholder is '$' followed by one digit indexing dataList, so only entries 0..9
 			// are reachable.
-			short position = (short)parts[i].IndexOfAny(placeholders);
+			int position = parts[i].IndexOfAny(placeholders);
 			if (position == -1)
 			{
 				CCommon.msgTxt = CCommon.msgTxt + parts[i];
@@ -403,11 +403,11 @@ internal sealed class Module1
 			bool valueMissing = false;
 			while (position != -1)
 			{
-				short dataIndex = Convert.ToInt16(parts[i].Substring(position + 1, 1));
+				int dataIndex = Convert.ToInt32(parts[i].Substring(position + 1, 1));
 				UniData data = message.dataList[dataIndex];
 				// This is a reference comparison: the shared sector item is swapped for the
 				// destination when announcing to the destination.
-				if ((object)data == (object)CCommon.sector && CCommon.msgToDest)
+				if (data == CCommon.sector && CCommon.msgToDest)
 				{
 					data = CCommon.destAirport;
 				}
@@ -423,7 +423,7 @@ internal sealed class Module1
 				{
 					valueMissing = true;
 				}
-				position = (short)parts[i].IndexOfAny(placeholders);
+				position = parts[i].IndexOfAny(placeholders);
 				if (position == -1 && !valueMissing)
 				{
 					CCommon.msgTxt = CCommon.msgTxt + parts[i];
