@@ -82,7 +82,6 @@ internal sealed class Module1
 
 	internal static void ProcMsg()
 	{
-		CCommon common = new CCommon();
 		try
 		{
 			FSUIPCConnection.Process();
@@ -112,17 +111,16 @@ internal sealed class Module1
 			flightLevel = CCommon.aircraftAltitude.Value / 100d;
 		}
 
-		double heading = CCommon.aircraftHdg.Value;
 		// The raw heading is a 32-bit fraction of a full turn, hence the two divisions by 65536.
 		// Negative results are wrapped into 0..360 below.
-		heading = Math.Round(heading * 360d / 65536d / 65536d);
+		double heading = Math.Round(CCommon.aircraftHdg.Value * 360d / 65536d / 65536d);
 		if (heading < 0d)
 		{
 			heading = 360d + heading;
 		}
 		CCommon.acHdg.value = Convert.ToString(heading);
 
-		ReadFlightPlanFile(common);
+		ReadFlightPlanFile();
 
 		// The large sentinels make sure the first airport checked always becomes the current best.
 		double nearestDistance = 9999999d;
@@ -437,7 +435,7 @@ internal sealed class Module1
 	/// Reads key=value lines from the flight plan file. Values set manually for destination and
 	/// level are never overwritten. Any read failure shows a message and returns false.
 	/// </summary>
-	internal static bool ReadFlightPlanFile(CCommon common)
+	internal static bool ReadFlightPlanFile()
 	{
 		string path = CCommon.ivapPath;
 		try

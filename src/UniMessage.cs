@@ -38,9 +38,7 @@ internal class UniMessage : IDisposable
     /// Always returns an empty string; the value stored by setStructure is not read back here.
     /// </summary>
     public string getStructure() {
-      string tmp;
-      tmp = "";
-      return tmp;
+      return "";
     }
 
     public void setDataList(UniData[] newDataList) {

@@ -11,7 +11,6 @@ namespace EasyUnicom
 	/// </summary>
 	public class Form1 : System.Windows.Forms.Form
 	{
-		static private CCommon common = new CCommon(); 
 		private System.Windows.Forms.Timer timerRefresh;
 		private System.Windows.Forms.TextBox textBoxTrAlt;
 		private System.Windows.Forms.Label label2;

@@ -17,7 +17,6 @@ namespace EasyUnicom
 		private System.Windows.Forms.Button buttonSend;
 		private System.Windows.Forms.Timer timerRefresh;
 		private System.ComponentModel.IContainer components;
-		private static CCommon common = new CCommon();
 		
 		public MainWindow()
 		{

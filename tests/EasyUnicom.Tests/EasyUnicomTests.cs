@@ -325,7 +325,7 @@ public class EasyUnicomTests
 		// The full window fills its boxes from the plan, which is no edit by hand.
 		Open(new Form1()).Dispose();
 		File.WriteAllLines(flightPlanFile, new[] { "[FLIGHTPLAN]", "RULES=I", "ACTYPE=B738", "DEPICAO=EDDF", "LEVEL=350", "DESTICAO=EDDM" });
-		Assert.True(Module1.ReadFlightPlanFile(new CCommon()));
+		Assert.True(Module1.ReadFlightPlanFile());
 		Assert.Equal("IFR", CCommon.flightType.value);
 		Assert.Equal("B738", CCommon.acType.value);
 		Assert.Equal("EDDF", CCommon.orgAirport.value);
@@ -334,7 +334,7 @@ public class EasyUnicomTests
 
 		CCommon.destAirport.update = DataUpdate.MANUAL;
 		CCommon.destAirport.value = "EDDN";
-		Module1.ReadFlightPlanFile(new CCommon());
+		Module1.ReadFlightPlanFile();
 		Assert.Equal("EDDN", CCommon.destAirport.value);
 	}
 
