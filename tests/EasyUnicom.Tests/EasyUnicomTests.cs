@@ -87,7 +87,7 @@ public class EasyUnicomTests
 		}
 	}
 
-	#region Jobs
+	#region What the program does
 	[Fact]
 	public void StartShowsTheStartupCallInTheCompactWindow()
 	{
